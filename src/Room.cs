@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Room {
+    public bool gateUp = true, gateRight = true, gateLeft = true, gateDown = true, exit = false;
+}
