@@ -100,9 +100,8 @@ public class DBManager {
 				int[] arr = {mReader.GetInt32(1), mReader.GetInt32(3), mReader.GetInt32(4)}; //LEVEL_NUM, RESULT, RATING
 				returnList[i].Add(arr);
 			}
+			mReader.Close();
 		}
-			
-		mReader.Close();
 			
 		dbconn.Close();
 		return returnList;
