@@ -1,6 +1,7 @@
 /*
  * Stand-in for the Google Mobile Ads plugin (GoogleMobileAds.Api): an ad service, not rebuilt.
- * LoadAd loads at once, Show prints a line and raises OnAdOpening; no ad is fetched or shown.
+ * LoadAd loads at once; Show prints a line, raises OnAdOpening and uses the ad up. No ad is
+ * fetched or shown.
  */
 using System;
 
@@ -44,6 +45,7 @@ namespace GoogleMobileAds.Api
         public void Show()
         {
             Console.WriteLine("interstitial ad shown: " + adUnitId);
+            loaded = false;
             OnAdOpening?.Invoke(this, EventArgs.Empty);
         }
     }
