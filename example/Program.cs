@@ -97,9 +97,10 @@ public static class Program
     /// <summary>Runs a frame, and more while a scene loads, until the new scene has started.</summary>
     private static void settle()
     {
+        string progress = "";
         while (!Application.quitting && (SceneManager.frame(frameLength) || SceneManager.busy))
-            if (SceneManager.activeScene == 1)
-                Console.WriteLine("loading " + GameObject.Find("Slider").GetComponent<Slider>().value + "%");
+            if (SceneManager.activeScene == 1 && progress != (progress = "loading " + GameObject.Find("Slider").GetComponent<Slider>().value + "%"))
+                Console.WriteLine(progress);
     }
 
     private static void click(string name)

@@ -99,11 +99,6 @@ namespace UnityEngine
         }
 
         public Color(float r, float g, float b) : this(r, g, b, 1) { }
-
-        public override string ToString()
-        {
-            return string.Format("RGBA({0:0.##}, {1:0.##}, {2:0.##}, {3:0.##})", r, g, b, a);
-        }
     }
 
     public struct Rect
@@ -127,9 +122,9 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, A, D, S, W, Escape }
+    public enum KeyCode { None, A, D, W, Escape }
     public enum SystemLanguage { English, Russian }
     public enum ScreenOrientation { Portrait, LandscapeLeft }
-    public enum TextureFormat { RGB24, RGBA32 }
+    public enum TextureFormat { RGB24 }
     public enum FontStyle { Normal, Bold }
 }

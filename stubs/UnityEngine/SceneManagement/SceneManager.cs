@@ -1,7 +1,8 @@
 /*
  * Stand-in for Unity's scene handling and player loop: the host registers a builder for each
- * build index and runs frames; a frame starts new scripts, updates them, draws OnGUI, runs due
- * Invokes and coroutines, then destroys what was destroyed and loads a requested scene.
+ * build index and runs frames; a frame advances a scene loading in the background, starts new
+ * scripts, updates them, draws OnGUI, runs due Invokes and coroutines, then destroys what was
+ * destroyed and loads a requested scene.
  */
 using System;
 using System.Collections.Generic;
@@ -71,6 +72,12 @@ namespace UnityEngine.SceneManagement
             frameCount++;
             Time.frameLength = seconds;
             Time.time += Time.deltaTime;
+            if (loading != null && (loading.progress += 0.25f) >= 1f)
+            {
+                loading.isDone = true;
+                sceneToLoad = loading.buildIndex;
+                loading = null;
+            }
             List<MonoBehaviour> fresh;
             while ((fresh = scripts().Where(b => !b.started).ToList()).Count > 0)
                 foreach (MonoBehaviour script in fresh)
@@ -94,12 +101,6 @@ namespace UnityEngine.SceneManagement
             foreach (Coroutine coroutine in coroutines.ToList())
                 coroutine.resume();
             coroutines.RemoveAll(c => c.done);
-            if (loading != null && (loading.progress += 0.25f) >= 1f)
-            {
-                loading.isDone = true;
-                sceneToLoad = loading.buildIndex;
-                loading = null;
-            }
             while (toDestroy.Count > 0)
             {
                 Object obj = toDestroy[0];
