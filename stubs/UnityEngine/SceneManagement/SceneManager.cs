@@ -58,7 +58,7 @@ namespace UnityEngine.SceneManagement
 
         private static List<MonoBehaviour> scripts()
         {
-            return activeObjects().SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
+            return objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.isActiveAndEnabled).ToList();
         }
 
         internal static void destroyLater(Object obj)
