@@ -46,7 +46,9 @@ public class AdGoogle : MonoBehaviour {
             adUnitId = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
         // Create an interstitial.
         Debug.Log("Загрузка баннера");
-        // Each call replaces the previous instance, so the handler is attached to the new ad only.
+        // Each call destroys and replaces the previous instance, so the handler is attached to the new ad only.
+        if (interstitial != null)
+            interstitial.Destroy();
         interstitial = new InterstitialAd(adUnitId);
         interstitial.OnAdOpening += HandleOnAdOpened;
 

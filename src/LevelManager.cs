@@ -192,7 +192,7 @@ public class LevelManager : MonoBehaviour {
             }
             else
             {
-                if (MyTimer.checkReadyDelay())
+                if (MyTimer.checkReadyDelay() && GetComponent<AdGoogle>().isInterstitialLoaded())
                 {
                     MyTimer.resetDelay();
                     showAds();

@@ -80,7 +80,7 @@ public class MazeGenerate : MonoBehaviour {
                 angle = 0;
                 break;
         }
-        player.rotation = Quaternion.Euler(new Vector3(player.rotation.x, angle, player.rotation.z));
+        player.rotation = Quaternion.Euler(new Vector3(player.rotation.eulerAngles.x, angle, player.rotation.eulerAngles.z));
         Invoke("setPlayerTag", Time.deltaTime * 5);
     }
 

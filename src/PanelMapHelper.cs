@@ -14,6 +14,7 @@ public class PanelMapHelper : MonoBehaviour {
     public void closeLevelMap()
     {
         gameObject.SetActive(false);
+        Destroy(textureImage.GetComponent<RawImage>().texture);
         textureImage.GetComponent<RawImage>().texture = null;
         Time.timeScale = 1;
     }

@@ -34,8 +34,8 @@ public class PickItem : MonoBehaviour {
             {
                 levelManager.GetComponent<BonusCounter>().incKey3();
             }
-        }
 
-        Destroy(gameObject);
+            Destroy(gameObject);
+        }
     }
 }

@@ -27,6 +27,7 @@ public class XMLReader {
         xd = new XmlDocument();
         xd.XmlResolver = null;
         xd.Load(xmlReader);
+        xmlReader.Close();
         levelList = new List<Level>[4];
         for (int i = 0; i < levelList.Length; i++)
         {

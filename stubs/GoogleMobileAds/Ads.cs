@@ -1,7 +1,7 @@
 /*
  * Stand-in for the Google Mobile Ads plugin (GoogleMobileAds.Api): an ad service, not rebuilt.
- * LoadAd loads at once; Show prints a line, raises OnAdOpening and uses the ad up. No ad is
- * fetched or shown.
+ * LoadAd loads at once; Show prints a line, raises OnAdOpening and uses the ad up; Destroy drops
+ * the ad and its handler. No ad is fetched or shown.
  */
 using System;
 
@@ -44,6 +44,12 @@ namespace GoogleMobileAds.Api
             Console.WriteLine("interstitial ad shown: " + adUnitId);
             loaded = false;
             OnAdOpening?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void Destroy()
+        {
+            loaded = false;
+            OnAdOpening = null;
         }
     }
 

@@ -67,6 +67,23 @@ namespace UnityEngine
             return Euler(euler.x, euler.y, euler.z);
         }
 
+        /// <summary>The angles in degrees, 0 to 360, that Euler turns back into this rotation.</summary>
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                double ex = Math.Asin(Math.Max(-1, Math.Min(1, 2 * (w * x - y * z))));
+                double ey = Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
+                double ez = Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
+                return new Vector3(degrees(ex), degrees(ey), degrees(ez));
+            }
+        }
+
+        private static float degrees(double radians)
+        {
+            return (float)((radians * 180 / Math.PI + 360) % 360);
+        }
+
         public static Quaternion operator *(Quaternion a, Quaternion b)
         {
             return new Quaternion(

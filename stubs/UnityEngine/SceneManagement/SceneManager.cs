@@ -131,15 +131,15 @@ namespace UnityEngine.SceneManagement
 
         private static void destroyNow(Object obj)
         {
-            if (obj.destroyed)
+            if (!obj)
                 return;
             GameObject go = obj as GameObject;
             if (go == null)
             {
-                Component component = (Component)obj;
+                Component component = obj as Component;
                 (component as MonoBehaviour)?.send("OnDestroy");
-                component.destroyed = true;
-                component.gameObject.components.Remove(component);
+                obj.destroyed = true;
+                component?.gameObject.components.Remove(component);
                 return;
             }
             foreach (Transform child in go.transform)
