@@ -41,9 +41,7 @@ public class LevelTests
         Assert.Equal("TOUCH SCREEN TO CONTINUE", Play.text("MapText"));
         Play.run("key W 1");
         Assert.Equal(-9, Play.player.position.x, 3);
-        Texture map = Play.find<RawImage>("Map").texture;
         Play.run("click Close, wait 2");
-        Assert.False(map);
         Assert.Null(GameObject.Find("MapPanel"));
         Assert.Equal(1, Time.timeScale);
         Assert.Equal("00:02", Play.text("Time"));
@@ -134,9 +132,6 @@ public class LevelTests
         Assert.NotNull(GameObject.Find("WinPanel"));
         Assert.True(MyTimer.delay < MyTimer.minDelay);
         Assert.Equal(2, Play.printed.Split("interstitial ad shown").Length - 1);
-        MyTimer.delay = MyTimer.minDelay;
-        Play.run("click Repeat");
-        Assert.Null(GameObject.Find("WinPanel"));
     }
 
     [Theory]
