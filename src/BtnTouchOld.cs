@@ -86,9 +86,9 @@ public class BtnTouchOld : MonoBehaviour {
 		if (scrWidth > scrHeight) radius = scrHeight; else radius = scrWidth;
 		int btnSize = radius/5;
 		
-		leftBtn.pixelInset = new Rect(0, 0, (float)btnSize, (float)btnSize);
-		rightBtn1.pixelInset = new Rect((float)(-2*btnSize), 0, (float)btnSize, (float)btnSize);
-		rightBtn2.pixelInset = new Rect(-(float)btnSize, 0, (float)btnSize, (float)btnSize);
+		leftBtn.pixelInset = new Rect(0, 0, btnSize, btnSize);
+		rightBtn1.pixelInset = new Rect(-2*btnSize, 0, btnSize, btnSize);
+		rightBtn2.pixelInset = new Rect(-btnSize, 0, btnSize, btnSize);
 	}
 	
 	bool checkButtonTouch(float x, float y, GUITexture button) {
