@@ -179,12 +179,12 @@ public class MazeGenerateTexture : MonoBehaviour {
         Color[] obj = new Color[0];
         foreach (ItemElement item in listObjects)
         {
-            if (item.i == 1) obj = objKey1;
-            if (item.i == 2) obj = objKey2;
-            if (item.i == 3) obj = objKey3;
-            if (item.i == 4) obj = objCoin;
-            if (item.i == 6) obj = objCurrent;
-            if (item.i == 5)
+            if (item.type == 1) obj = objKey1;
+            if (item.type == 2) obj = objKey2;
+            if (item.type == 3) obj = objKey3;
+            if (item.type == 4) obj = objCoin;
+            if (item.type == 6) obj = objCurrent;
+            if (item.type == 5)
             {
                 obj = objFinish;
                 t2D.SetPixels((item.x - 1) * 80 + 16, (item.y - 1) * 80 + 16, 64, 64, obj);
@@ -226,11 +226,11 @@ public class MazeGenerateTexture : MonoBehaviour {
 
 }
 public struct ItemElement {
-    public int i, x, y;
+    public int type, x, y;
 
-    public ItemElement(int i, int x, int y)
+    public ItemElement(int type, int x, int y)
     {
-        this.i = i;
+        this.type = type;
         this.x = x;
         this.y = y;
     }
