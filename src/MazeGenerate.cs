@@ -221,14 +221,14 @@ public class MazeGenerate : MonoBehaviour {
         else
             return;
 
-        Transform doorType1;
+        Transform doorPrefab;
         if (doorType == Door.DoorType.door1)
-            doorType1 = door1;
+            doorPrefab = door1;
         else if (doorType == Door.DoorType.door2)
-            doorType1 = door2;
+            doorPrefab = door2;
         else
-            doorType1 = door3;
-        Object door = Instantiate(doorType1, new Vector3(x, -0.01f, z), Quaternion.Euler(new Vector3(0, angle, 0)));
+            doorPrefab = door3;
+        Object door = Instantiate(doorPrefab, new Vector3(x, -0.01f, z), Quaternion.Euler(new Vector3(0, angle, 0)));
         door.name = "door1";
         setMazeParent(door);
         ((Transform)door).GetComponent<DoorOpen>().levelManager = levelManager;
