@@ -214,10 +214,8 @@ public class MazeGenerateTexture : MonoBehaviour {
 
     void setPanelSize()
     {
-        int x0 = level.sizeX;
-        int y0 = level.sizeY;
         int height = (int)GetComponent<RectTransform>().rect.height;
-        int width = (x0 * height) / y0;
+        int width = (level.sizeX * height) / level.sizeY;
         GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, width);
 
         GameObject.Find("BorderPanel").GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, width + 4);     
