@@ -133,8 +133,7 @@ public class XMLReader {
         try
         {
             XmlNode pNode = levelNode.SelectSingleNode(tag);
-            int intData = Int32.Parse(pNode.InnerText);
-            return intData;
+            return Int32.Parse(pNode.InnerText);
         }
         catch (Exception e)
         {
